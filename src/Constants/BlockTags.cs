@@ -9,7 +9,7 @@ namespace Assets.Scripts.Constants
         public static string Movable = "MovableElement";
         public static string Solution = "SolutionElement";
         public static string Wall = "WallElement";
-        public static string Button = "ButtonElement";
+        public static string Button = "Button";
         public static string Shadow = "Shadow";
         public static string GameController = "GameController";
         public static string Untagged = "Untagged";

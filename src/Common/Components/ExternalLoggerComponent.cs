@@ -15,13 +15,6 @@ namespace Assets.Scripts.Common.Components
             Debug.Log("ExternalLoggerComponent -> Awake");
         }
 
-        public void Start()
-        {
-            // OnEnable has already subscribed by this point, so Start adds a second subscription
-            // while OnDisable removes only one.
-            Application.logMessageReceivedThreaded += ExternalLoggerService.Instance.Log;
-        }
-
         public void OnEnable()
         {
             Debug.Log("ExternalLoggerComponent -> OnEnable");

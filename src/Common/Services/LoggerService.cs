@@ -4,6 +4,7 @@ namespace Assets.Scripts.Common.Services
     using System.Reflection;
     using System.Text;
     using UnityEngine;
+    using Debug = UnityEngine.Debug;
 
     /// <summary>
     /// Writes to the Unity console, optionally prefixed with the calling type and method found

@@ -87,7 +87,7 @@ namespace Assets.Scripts.Level.Components
                         .LogEvent("Navigation", "Level Undo", googleAnalyticsScreen);
                 }
 
-                if (newState == LevelSceneState.Completed)
+                if (newState == LevelSceneState.Solved)
                 {
                     GoogleAnalyticsService.Instance()
                         .LogEvent("Navigation", "Level Completed", googleAnalyticsScreen);

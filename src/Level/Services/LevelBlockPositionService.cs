@@ -12,7 +12,7 @@ namespace Assets.Scripts.Level.Services
     /// </summary>
     public class LevelBlockPositionService : AbstractPositionService
     {
-        public LevelBlockPositionService() : base(maxWidth: 10, maxHeight: 12, startX: 5, startY: 6, alignment: ObjectAlignment.Center)
+        public LevelBlockPositionService() : base(maxWidth: 10, maxHeight: 12, halfMaxWidth: 5, halfMaxHeight: 6, alignment: ObjectAlignment.Center)
         {
             
         }
@@ -68,7 +68,7 @@ namespace Assets.Scripts.Level.Services
             }
 
             // Screen y grows upward, so a start above the end means a move toward the bottom.
-            return start.y > end.y ? ObjectDirection.Bottom : ObjectDirection.Top;
+            return start.y > end.y ? ObjectDirection.Down : ObjectDirection.Up;
         }
 
         private float GetPositionX(int x, float size)

@@ -81,7 +81,7 @@ namespace Assets.Scripts.Menu.Services
 
         private static void GenerateButtonGooglePlay()
         {
-            var buttonPrefab = Resources.Load(Constants.PrefabsBlocks.ButtonGooglePlay, typeof(GameObject)) as GameObject;
+            var buttonPrefab = Resources.Load(Assets.Scripts.Constants.PrefabsBlocks.ButtonGooglePlay, typeof(GameObject)) as GameObject;
             // Placed at (7, -3.5) and turned 90 degrees about z.
             var button = Object.Instantiate(buttonPrefab, new Vector3(7, -3.5f, 0), Quaternion.Euler(0, 0, 90)) as GameObject;
 
@@ -89,7 +89,7 @@ namespace Assets.Scripts.Menu.Services
             // and tagging are skipped then.
             if (button != null)
             {
-                button.tag = Constants.BlockTags.Button;
+                button.tag = Assets.Scripts.Constants.BlockTags.Button;
                 // This name is what DestroyMenuButtonsEnabled looks up.
                 button.name = "menu_google_play";
             }
@@ -97,12 +97,12 @@ namespace Assets.Scripts.Menu.Services
 
         private static void GenerateButtonGooglePlayDisabled()
         {
-            var buttonPrefab = Resources.Load(Constants.PrefabsBlocks.ButtonGooglePlayDisabled, typeof(GameObject)) as GameObject;
+            var buttonPrefab = Resources.Load(Assets.Scripts.Constants.PrefabsBlocks.ButtonGooglePlayDisabled, typeof(GameObject)) as GameObject;
             var button = Object.Instantiate(buttonPrefab, new Vector3(0, -3f, 0), Quaternion.Euler(0, 0, 0)) as GameObject;
 
             if (button != null)
             {
-                button.tag = Constants.BlockTags.Button;
+                button.tag = Assets.Scripts.Constants.BlockTags.Button;
                 // This name is what DestroyMenuButtonsDisabled looks up.
                 button.name = "menu_google_play_disabled";
             }

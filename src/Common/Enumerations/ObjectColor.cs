@@ -1,0 +1,11 @@
+namespace Assets.Scripts.Common.Enumerations
+{
+    public enum ObjectColor
+    {
+        Undefined,
+        Blue,
+        Green,
+        Red,
+        Yellow
+    }
+}

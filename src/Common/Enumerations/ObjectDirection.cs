@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Common.Enumerations
+{
+    public enum ObjectDirection
+    {
+        Up,
+        Down,
+        Left,
+        Right
+    }
+}

@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Common.Enumerations
+{
+    public enum ObjectRotationDirection
+    {
+        Forward,
+        Backward
+    }
+}

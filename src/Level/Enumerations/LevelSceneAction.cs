@@ -1,0 +1,11 @@
+namespace Assets.Scripts.Level.Enumerations
+{
+    public enum LevelSceneAction
+    {
+        Undefined,
+        Next,
+        Reload,
+        Undo,
+        Back
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Menu.Enumerations
+{
+    public enum MenuSceneState
+    {
+        Undefined,
+        Idle,
+        MovingOut,
+        MovingOutCompleted
+    }
+}

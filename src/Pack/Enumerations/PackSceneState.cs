@@ -1,0 +1,11 @@
+namespace Assets.Scripts.Pack.Enumerations
+{
+    public enum PackSceneState
+    {
+        Undefined,
+        MovingIn,
+        Idle,
+        MovingOut,
+        MovingOutCompleted
+    }
+}
