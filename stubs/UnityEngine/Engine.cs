@@ -28,8 +28,6 @@ namespace UnityEngine
 
         public static bool QuitRequested { get; internal set; }
 
-        public static int FrameCount { get; private set; }
-
         public static void LoadScene(string name)
         {
             foreach (var o in objects.ToList())
@@ -43,7 +41,6 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            FrameCount++;
             WWW.Poll();
             var behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
             foreach (var behaviour in behaviours.Where(b => !b.started && !b.destroyed))
