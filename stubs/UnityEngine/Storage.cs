@@ -125,7 +125,7 @@ namespace UnityEngine
                     prefab.Attach(new Renderer { spriteSize = new Vector3(Number(words[1]), Number(words[2])) });
                     continue;
                 }
-                var type = AppDomain.CurrentDomain.GetAssemblies()
+                var type = AppDomain.CurrentDomain.GetAssemblies().Append(Assembly.Load("Assembly-CSharp"))
                     .SelectMany(Types)
                     .First(t => t.Name == words[1] && typeof(Component).IsAssignableFrom(t));
                 var component = prefab.Attach((Component) Activator.CreateInstance(type));
@@ -156,7 +156,7 @@ namespace UnityEngine
     }
 
     /// <summary>A real HTTP POST; isDone turns true at the start of a frame after it has ended.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         private static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         private static readonly List<WWW> Pending = new List<WWW>();
@@ -183,6 +183,14 @@ namespace UnityEngine
         public bool isDone { get; private set; }
 
         public string error { get; private set; }
+
+        public void Dispose()
+        {
+            if (response.IsCompletedSuccessfully)
+            {
+                response.Result.Dispose();
+            }
+        }
 
         internal static void Poll()
         {
