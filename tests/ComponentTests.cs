@@ -32,6 +32,7 @@ namespace Tests
 
             Debug.Log("one");
             Assert.Equal(1, Forwarded());
+            Assert.Contains(EngineCollection.Printed, l => l.StartsWith("log: ExternalLoggerComponent -> HandleLog: one\nComponentTests:"));
             Object.Destroy(logger);
             EngineCollection.Frames(1);
             EngineCollection.Printed.Clear();

@@ -61,13 +61,15 @@ namespace Tests
         public static int Count(string text, string part) => text.Split(part).Length - 1;
     }
 
-    /// <summary>A local HTTP server that answers 200 and keeps what it is sent.</summary>
+    /// <summary>A local HTTP server that answers 500 to its first failures, then 200, and keeps what it is sent.</summary>
     internal sealed class Listener : IDisposable
     {
         private readonly TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+        private int failures;
 
-        public Listener()
+        public Listener(int failures = 0)
         {
+            this.failures = failures;
             server.Start();
             Task.Run(Serve);
         }
@@ -98,7 +100,8 @@ namespace Tests
                 {
                     Requests.Add(text);
                 }
-                await stream.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
+                var status = failures-- > 0 ? "500 Internal Server Error" : "200 OK";
+                await stream.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
             }
         }
 

@@ -164,7 +164,7 @@ namespace Tests
         public void LegacyMarksAreTakenOverAtBoot()
         {
             var data = Game.NewDataDir();
-            File.WriteAllText(Path.Combine(data, "SharedPreferences.RuneKeeper.Preferences.txt"), "Perfect_" + Game.Level11 + "=true\nComplete_" + Game.Level11 + "=true\n");
+            File.WriteAllText(Path.Combine(data, "SharedPreferences.RuneKeeper.Preferences.txt"), "Perfect_" + Game.Level11 + "=boolean:true\nComplete_" + Game.Level11 + "=boolean:true\n");
             var output = Game.Run(Game.ToPack + "show\n", data);
 
             Assert.Contains("level_button_completed_perfect(Clone)\" tag Level at (-2.16, 2.16)", Game.Shows(output)[0]);
@@ -199,12 +199,15 @@ namespace Tests
         }
 
         [Fact]
-        public void AFailedPostIsDroppedAndTheGameGoesOn()
+        public void AFailedPostIsSentAgainByTheNextSceneAndTheGameGoesOn()
         {
-            var output = Game.Run(Game.ToLevel + Game.Reload + Game.Reload);
+            using var service = new Listener(1);
+            var output = Game.Run(Game.ToLevel + Game.Reload + Game.Reload, null, service.Url);
 
-            Assert.Equal(2, Game.Count(output, "\"IsCompleted\": \"False\"  } -> "));
-            Assert.DoesNotContain("-> ok", output);
+            Assert.Equal(1, Game.Count(output, "} -> 500 Internal Server Error"));
+            Assert.Equal(2, Game.Count(output, "-> ok"));
+            Assert.Equal(3, service.Requests.Count);
+            Assert.Equal(service.Requests[0].Split("\r\n\r\n")[1], service.Requests[1].Split("\r\n\r\n")[1]);
             Assert.Equal(3, Game.Count(output, "scene: LevelScene"));
         }
     }

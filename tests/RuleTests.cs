@@ -91,6 +91,7 @@ namespace Tests
 
             Assert.Equal(solved, LevelBlockSolutionService.IsSolved(
                 GameObject.FindGameObjectsWithTag(BlockTags.Movable).ToList(), GameObject.FindGameObjectsWithTag(BlockTags.Solution).ToList()));
+            Assert.Equal(new[] { (0, 0), (1, 0) }, new LevelSolutionMatrixService().ConverToMap(GameObject.FindGameObjectsWithTag(BlockTags.Solution).ToList()).Select(Cell));
         }
 
         [Fact]

@@ -16,8 +16,8 @@ namespace Assets.Scripts.Services {
     }
 
     public void Log(string text, string stackTrace, LogType type) {
-      // Only the stack trace is forwarded, behind a fixed prefix.
-      LoggerService.Log("ExternalLoggerComponent -> HandleLog: " + stackTrace);
+      // The message and its stack trace are forwarded, behind a fixed prefix.
+      LoggerService.Log("ExternalLoggerComponent -> HandleLog: " + text + "\n" + stackTrace);
     }
   }
 }

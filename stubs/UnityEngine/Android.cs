@@ -43,12 +43,30 @@ namespace UnityEngine
                     file.Save();
                     return true;
                 }
-                file.Values[(string) args[0]] = args[1].ToString();
+                // Each value keeps the type it was put with, as "boolean:true" or "string:text".
+                file.Values[(string) args[0]] = TypeName(method) + ":" + (args[1] is bool flag ? (flag ? "true" : "false") : args[1]);
                 return null;
             });
-            return new AndroidJavaObject((method, args) => method == "edit"
-                ? editor
-                : file.Values.TryGetValue((string) args[0], out var value) ? value : args[1]);
+            return new AndroidJavaObject((method, args) => method == "edit" ? editor : Read(file, method, (string) args[0], args[1]));
+        }
+
+        /// <summary>putString and getString give "string", putBoolean and getBoolean "boolean".</summary>
+        private static string TypeName(string method) => method.Substring(3).ToLowerInvariant();
+
+        /// <summary>As on the device, a value read as another type than it was put with throws.</summary>
+        private static object Read(KeyValueFile file, string method, string key, object fallback)
+        {
+            if (!file.Values.TryGetValue(key, out var value))
+            {
+                return fallback;
+            }
+            var type = TypeName(method);
+            if (!value.StartsWith(type + ":"))
+            {
+                throw new InvalidCastException("java.lang.ClassCastException: " + value.Split(':')[0] + " read as " + type);
+            }
+            var text = value.Substring(type.Length + 1);
+            return type == "boolean" ? bool.Parse(text) : (object) text;
         }
     }
 

@@ -16,7 +16,8 @@ namespace Assets.Scripts.Common.Components
         /// </summary>
         private const int LogDuration = 10000;
         /// <summary>
-        /// Keyed by arrival time, so two messages with the same DateTime.Now value make Add throw.
+        /// Keyed by arrival time; a message arriving at the same DateTime.Now value as another is
+        /// keyed one tick later.
         /// </summary>
         private readonly Dictionary<DateTime, string> logHistory = new Dictionary<DateTime, string>();
         public bool Enabled;
@@ -47,7 +48,12 @@ namespace Assets.Scripts.Common.Components
             {
                 return;
             }
-            logHistory.Add(DateTime.Now, message);
+            var time = DateTime.Now;
+            while (logHistory.ContainsKey(time))
+            {
+                time = time.AddTicks(1);
+            }
+            logHistory.Add(time, message);
         }
 
         public void OnGUI()

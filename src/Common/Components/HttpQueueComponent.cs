@@ -41,8 +41,8 @@ namespace Assets.Scripts.Common.Components
         {
             while (!request.isDone)
             {
-                // Yielding the WWW resumes once the request finishes; success and error both clear
-                // the flag and drop the item, so nothing is retried.
+                // Yielding the WWW resumes once the request finishes. A sent item is dropped; a
+                // failed one stays queued, and the queue waits until the next scene sends it again.
                 yield return request;
                 if (request.error == null)
                 {
@@ -51,10 +51,10 @@ namespace Assets.Scripts.Common.Components
                 }
                 else
                 {
-                    isProcessing = false;
-                    HttpQueueService.Remove(item);
+                    LoggerService.Log("HttpQueueComponent -> " + request.error);
                 }
             }
+            request.Dispose();
         }
     }
 }

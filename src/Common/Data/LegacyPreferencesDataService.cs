@@ -35,10 +35,8 @@ namespace Assets.Scripts.Common.Data
         public static bool GetBool(string key)
         {
             var preferences = GetPreferences();
-            // The value is read as a string with a default of "false", then parsed; it is not read
-            // back with getBoolean.
-            var resultString = preferences.Call<string>("getString", key, "false");
-            var result = bool.Parse(resultString);
+            // Read back with getBoolean, as SetBool stores it; a missing key gives false.
+            var result = preferences.Call<bool>("getBoolean", key, false);
             return result;
         }
 

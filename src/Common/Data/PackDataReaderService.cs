@@ -58,10 +58,10 @@ namespace Assets.Scripts.Common.Data
                     continue;
                 }
 
-                // Each pack line is expected as "key value"; a line without a space throws here,
-                // including a trailing empty line.
+                // Each pack line is expected as "key value"; a line without a space throws here.
+                // Empty lines, such as the one after a final newline, are skipped.
                 var packData = packFile.text
-                    .Split('\n')
+                    .Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries)
                     .Select(o => o.Split(' ')[1])
                     .ToList();
 
@@ -137,9 +137,7 @@ namespace Assets.Scripts.Common.Data
             {
                 var x = 0;
 
-                // Trim runs before iterating, so leading spaces in a row shift every X in that
-                // row.
-                foreach (var item in data[col].Trim().Select(c => c.ToString(CultureInfo.InvariantCulture).Trim()))
+                foreach (var item in data[col].Select(c => c.ToString(CultureInfo.InvariantCulture).Trim()))
                 {
                     // "X" and whitespace cells still advance X, keeping columns aligned.
                     if (item != "X" && !string.IsNullOrEmpty(item))
@@ -190,8 +188,7 @@ namespace Assets.Scripts.Common.Data
         }
 
         /// <summary>
-        /// Lines 18 to 20 hold the 3 target rows, parsed like the map but without trimming the row
-        /// first.
+        /// Lines 18 to 20 hold the 3 target rows, parsed like the map.
         /// </summary>
         private static void FillLevelSolution(LevelDataModel level, List<string> data)
         {

@@ -80,8 +80,8 @@ namespace Assets.Scripts.Common.Data
         public static PackModel GetPrevious()
         {
             var currentIndex = packModels.IndexOf(currentPack);
-            // With a current index of -1, this yields -2 and the indexer throws.
-            var previousIndex = currentIndex == 0 ? packModels.Count - 1 : currentIndex - 1;
+            // Wraps to the last pack, also when no pack is current.
+            var previousIndex = currentIndex <= 0 ? packModels.Count - 1 : currentIndex - 1;
             currentPack = packModels[previousIndex];
 
             return currentPack;

@@ -117,7 +117,8 @@ namespace Assets.Scripts.Common.Services
         {
             var size = GetSize(gameObject);
 
-            float shift = MaxHeight / 2f * size.y - 0.5f * size.y;
+            // The inverse of GetPosition with the board's own alignment.
+            float shift = GetShift(size).y;
             // World Y points up while rows count down, hence the subtraction.
             var result = (shift - gameObject.transform.position.y) / size.y;
 

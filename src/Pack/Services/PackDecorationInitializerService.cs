@@ -32,8 +32,7 @@ namespace Assets.Scripts.Pack.Services
             var packs = PackService.GetAll().ToList();
             var current = PackService.GetCurrent();
 
-            // IndexOf gives -1 when the current pack is not in the list, which leaves the previous
-            // logo in place.
+            // Any pack without a logo of its own, or none current, shows the default logo.
             var index = packs.IndexOf(current);
 
             switch (index)
@@ -48,6 +47,7 @@ namespace Assets.Scripts.Pack.Services
                     PackDecorationConfiguration.DecorationLogoPrefab = "Prefabs/Texts/logo_pack_003";
                     break;
                 default:
+                    PackDecorationConfiguration.DecorationLogoPrefab = "Prefabs/Texts/logo_pack_001";
                     break;
             }
         }
