@@ -125,8 +125,9 @@ namespace UnityEngine
                     prefab.Attach(new Renderer { spriteSize = new Vector3(Number(words[1]), Number(words[2])) });
                     continue;
                 }
-                var type = AppDomain.CurrentDomain.GetAssemblies().Append(Assembly.Load("Assembly-CSharp"))
-                    .SelectMany(Types)
+                // A component is the engine's own or one of the game's scripts.
+                var type = new[] { typeof(Component).Assembly, Assembly.Load("Assembly-CSharp") }
+                    .SelectMany(a => a.GetTypes())
                     .First(t => t.Name == words[1] && typeof(Component).IsAssignableFrom(t));
                 var component = prefab.Attach((Component) Activator.CreateInstance(type));
                 foreach (var pair in words.Skip(2).Select(w => w.Split('=')))
@@ -138,18 +139,6 @@ namespace UnityEngine
                 }
             }
             return prefab;
-        }
-
-        private static IEnumerable<Type> Types(Assembly assembly)
-        {
-            try
-            {
-                return assembly.GetTypes();
-            }
-            catch (ReflectionTypeLoadException exception)
-            {
-                return exception.Types.Where(t => t != null);
-            }
         }
 
         private static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);

@@ -13,12 +13,9 @@ namespace Assets.Scripts.Pack.Services
     /// </summary>
     public static class PackSceneStateService
     {
-        private static PackSceneState previousState;
-
         public static PackSceneState InitializeState()
         {
-            previousState = PackSceneState.Undefined;
-            return previousState;
+            return PackSceneState.Undefined;
         }
 
         public static PackSceneState UpdateState(PackSceneState state, PackSceneAction action, IEnumerable<GameObject> objects)
@@ -70,8 +67,6 @@ namespace Assets.Scripts.Pack.Services
                 default:
                     break;
             }
-
-            previousState = state;
 
             return state;
         }
