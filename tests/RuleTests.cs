@@ -91,7 +91,7 @@ namespace Tests
 
             Assert.Equal(solved, LevelBlockSolutionService.IsSolved(
                 GameObject.FindGameObjectsWithTag(BlockTags.Movable).ToList(), GameObject.FindGameObjectsWithTag(BlockTags.Solution).ToList()));
-            Assert.Equal(new[] { (0, 0), (1, 0) }, new LevelSolutionMatrixService().ConverToMap(GameObject.FindGameObjectsWithTag(BlockTags.Solution).ToList()).Select(Cell));
+            Assert.Equal(new[] { (0, 0), (1, 0) }, new LevelSolutionMatrixService().ConvertToMap(GameObject.FindGameObjectsWithTag(BlockTags.Solution).ToList()).Select(Cell));
         }
 
         [Fact]
@@ -115,7 +115,7 @@ namespace Tests
             FreshPacks();
             var packs = PackService.GetAll().ToList();
 
-            LevelService.SetCurent(packs[0].Levels[1]);
+            LevelService.SetCurrent(packs[0].Levels[1]);
             Assert.Same(packs[1].Levels[0], LevelService.GetNext());
             Assert.Same(packs[1], PackService.GetCurrent());
             Assert.Same(packs[1].Levels[1], LevelService.GetNext());

@@ -42,14 +42,14 @@ namespace Assets.Scripts.Common.Data
             return currentLevel;
         }
 
-        public static void SetCurent(Guid id)
+        public static void SetCurrent(Guid id)
         {
             var pack = PackService.GetCurrent();
             // First throws when the Id is not in the current pack.
             currentLevel = pack.Levels.First(o => o.Id == id);
         }
 
-        public static void SetCurent(LevelModel model)
+        public static void SetCurrent(LevelModel model)
         {
             currentLevel = model;
         }

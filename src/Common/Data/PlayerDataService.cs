@@ -76,7 +76,7 @@ namespace Assets.Scripts.Common.Data
         /// <summary>
         /// Stores the same key as GetPerfectLevel reads.
         /// </summary>
-        public static void SetPerfecyLevel(string id)
+        public static void SetPerfectLevel(string id)
         {
             var key = string.Format("{0}{1}", LevelPerfectPrefix, id);
             PlayerPrefs.SetString(key, "True");

@@ -12,7 +12,7 @@ namespace Assets.Scripts.Level.Services
     /// </summary>
     public class LevelBlockMatrixService
     {
-        public List<BlockModel> ConverToMap(List<GameObject> blockObjects)
+        public List<BlockModel> ConvertToMap(List<GameObject> blockObjects)
         {
             var map = new List<BlockModel>();
 
@@ -53,7 +53,7 @@ namespace Assets.Scripts.Level.Services
             GameObject blockObject,
             ObjectDirection direction)
         {
-            List<BlockModel> map = ConverToMap(blockObjects);
+            List<BlockModel> map = ConvertToMap(blockObjects);
             BlockModel block = ConvertToBlock(blockObject);
 
             switch (direction)

@@ -19,8 +19,8 @@ namespace Assets.Scripts.Level.Services
             var target = new LevelSolutionMatrixService();
 
             // Both lists get the same X-then-Y order so that equal shapes line up index by index.
-            var current2 = current.ConverToMap(movableBlocks).OrderBy(o => o.X).ThenBy(o => o.Y).ToList();
-            var target2 = target.ConverToMap(solutionBlocks).OrderBy(o => o.X).ThenBy(o => o.Y).ToList();
+            var current2 = current.ConvertToMap(movableBlocks).OrderBy(o => o.X).ThenBy(o => o.Y).ToList();
+            var target2 = target.ConvertToMap(solutionBlocks).OrderBy(o => o.X).ThenBy(o => o.Y).ToList();
 
             // Min throws on an empty list, so both block sets must be non-empty.
             var minX = target2.Min(o => o.X);

@@ -17,7 +17,7 @@ namespace Assets.Scripts.Level.Services
         /// <summary>
         /// Keeps input order and returns an empty list for empty input.
         /// </summary>
-        public List<BlockModel> ConverToMap(List<GameObject> blockObjects)
+        public List<BlockModel> ConvertToMap(List<GameObject> blockObjects)
         {
             var map = new List<BlockModel>();
 

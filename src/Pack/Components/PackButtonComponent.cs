@@ -29,7 +29,7 @@ namespace Assets.Scripts.Pack.Components
             if (Action == PackSceneAction.Select)
             {
                 var component = gameObject.GetComponent<PackElementComponent>();
-                LevelService.SetCurent(component.LevelId);
+                LevelService.SetCurrent(component.LevelId);
             }
 
             if (Action != PackSceneAction.Undefined)

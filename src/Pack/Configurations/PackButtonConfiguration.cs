@@ -8,7 +8,7 @@ namespace Assets.Scripts.Pack.Configurations
     /// </summary>
     public class PackButtonConfiguration
     {
-        public static InitializationConfiguration ButtonPreviuous
+        public static InitializationConfiguration ButtonPrevious
         {
             get
             {
@@ -18,7 +18,7 @@ namespace Assets.Scripts.Pack.Configurations
                     PositionEnd = new Vector3(-3.75f, 0f),
                     Prefab = "Prefabs/level_button_previous",
                     Tag = "Button",
-                    Name = "ButtonPreviuous",
+                    Name = "ButtonPrevious",
                     HasShadow = false
                 };
 

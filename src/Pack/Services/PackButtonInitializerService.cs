@@ -10,13 +10,13 @@ namespace Assets.Scripts.Pack.Services
         /// </summary>
         public static void InitializeMenuButtons()
         {
-            Initialize(PackButtonConfiguration.ButtonPreviuous);
+            Initialize(PackButtonConfiguration.ButtonPrevious);
             Initialize(PackButtonConfiguration.ButtonNext);
         }
         
         public static void MoveOutMenuButtons()
         {
-            MoveOut(PackButtonConfiguration.ButtonPreviuous);
+            MoveOut(PackButtonConfiguration.ButtonPrevious);
             MoveOut(PackButtonConfiguration.ButtonNext);
         }
     }
