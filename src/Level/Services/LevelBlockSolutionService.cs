@@ -15,27 +15,27 @@ namespace Assets.Scripts.Level.Services
         {
             var result = false;
 
-            var current = new LevelBlockMatrixService();
-            var target = new LevelSolutionMatrixService();
+            var blockMatrixService = new LevelBlockMatrixService();
+            var solutionMatrixService = new LevelSolutionMatrixService();
 
             // Both lists get the same X-then-Y order so that equal shapes line up index by index.
-            var current2 = current.ConvertToMap(movableBlocks).OrderBy(o => o.X).ThenBy(o => o.Y).ToList();
-            var target2 = target.ConvertToMap(solutionBlocks).OrderBy(o => o.X).ThenBy(o => o.Y).ToList();
+            var current = blockMatrixService.ConvertToMap(movableBlocks).OrderBy(o => o.X).ThenBy(o => o.Y).ToList();
+            var target = solutionMatrixService.ConvertToMap(solutionBlocks).OrderBy(o => o.X).ThenBy(o => o.Y).ToList();
 
             // Min throws on an empty list, so both block sets must be non-empty.
-            var minX = target2.Min(o => o.X);
-            var minY = target2.Min(o => o.Y);
+            var minX = target.Min(o => o.X);
+            var minY = target.Min(o => o.Y);
 
-            foreach (var block in target2)
+            foreach (var block in target)
             {
                 block.X = block.X - minX;
                 block.Y = block.Y - minY;
             }
 
-            minX = current2.Min(o => o.X);
-            minY = current2.Min(o => o.Y);
+            minX = current.Min(o => o.X);
+            minY = current.Min(o => o.Y);
 
-            foreach (var block in current2)
+            foreach (var block in current)
             {
                 block.X = block.X - minX;
                 block.Y = block.Y - minY;
@@ -43,16 +43,16 @@ namespace Assets.Scripts.Level.Services
 
             // The span checks mean a shape with a different extent fails before any cell
             // comparison.
-            if ((target2.Max(o => o.Y) - target2.Min(o => o.Y)) == (current2.Max(o => o.Y) - current2.Min(o => o.Y)))
+            if ((target.Max(o => o.Y) - target.Min(o => o.Y)) == (current.Max(o => o.Y) - current.Min(o => o.Y)))
             {
-                if (target2.Max(o => o.X) - target2.Min(o => o.X) == current2.Max(o => o.X) - current2.Min(o => o.X))
+                if (target.Max(o => o.X) - target.Min(o => o.X) == current.Max(o => o.X) - current.Min(o => o.X))
                 {
-                    // Only target2.Count indexes are checked, so current2 needs at least that many
+                    // Only target.Count indexes are checked, so current needs at least that many
                     // blocks.
-                    for (var i = 0; i < target2.Count(); i++)
+                    for (var i = 0; i < target.Count(); i++)
                     {
-                        if (target2[i].X == current2[i].X && target2[i].Y == current2[i].Y &&
-                            target2[i].Color == current2[i].Color)
+                        if (target[i].X == current[i].X && target[i].Y == current[i].Y &&
+                            target[i].Color == current[i].Color)
                         {
                             result = true;
                             continue;

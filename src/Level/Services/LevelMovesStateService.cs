@@ -84,14 +84,14 @@ namespace Assets.Scripts.Level.Services
                 var current = levelBlockMatrixService.ConvertToBlock(block);
                 if (current.X == start.X && current.Y == start.Y)
                 {
-                    var destination1 = levelBlockPositionService.GetBlockPosition(start, block);
-                    var destination2 = levelBlockPositionService.GetBlockPosition(end, block);
+                    var moveStart = levelBlockPositionService.GetBlockPosition(start, block);
+                    var moveEnd = levelBlockPositionService.GetBlockPosition(end, block);
                     // The added PositionComponent is what the scene state machine watches to
                     // detect a move in progress.
                     var positionComponent = block.AddComponent<PositionComponent>();
                     positionComponent.Speed = 10f;
-                    positionComponent.MoveStart = destination1;
-                    positionComponent.MoveEnd = destination2;
+                    positionComponent.MoveStart = moveStart;
+                    positionComponent.MoveEnd = moveEnd;
                     break;
                 }
             }

@@ -44,9 +44,9 @@ namespace Assets.Scripts.Level.Services
 
                     // Blocks carry PositionComponent while animating, and it must be gone from all
                     // of them before play starts.
-                    var isMovingNotCompleted = gameObjects.Select(o => o.GetComponent<PositionComponent>()).Any(o => o != null);
+                    var isMovingInNotCompleted = gameObjects.Select(o => o.GetComponent<PositionComponent>()).Any(o => o != null);
 
-                    if (isMovingNotCompleted)
+                    if (isMovingInNotCompleted)
                     {
                         break;
                     }
@@ -94,9 +94,9 @@ namespace Assets.Scripts.Level.Services
 
                 case LevelSceneState.Moving:
 
-                    var isMovingNotCompleted2 = gameObjects.Select(o => o.GetComponent<PositionComponent>()).Any(o => o != null);
+                    var isMovingNotCompleted = gameObjects.Select(o => o.GetComponent<PositionComponent>()).Any(o => o != null);
                     
-                    if (isMovingNotCompleted2)
+                    if (isMovingNotCompleted)
                     {
                         break;
                     }
@@ -157,9 +157,9 @@ namespace Assets.Scripts.Level.Services
 
                 case LevelSceneState.MovingOut:
 
-                    var isMovingNotCompleted3 = gameObjects.Select(o => o.GetComponent<PositionComponent>()).Any(o => o != null);
+                    var isMovingOutNotCompleted = gameObjects.Select(o => o.GetComponent<PositionComponent>()).Any(o => o != null);
 
-                    if (isMovingNotCompleted3)
+                    if (isMovingOutNotCompleted)
                     {
                         break;
                     }

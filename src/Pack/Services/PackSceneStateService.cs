@@ -51,9 +51,9 @@ namespace Assets.Scripts.Pack.Services
                     state = PackSceneState.MovingOut;
                     break;
                 case PackSceneState.MovingOut:
-                    var hasObjectWithPositionComponent2 = objects.Select(o => o.GetComponent<PositionComponent>()).Any(comp => comp != null);
+                    var isMovingOutNotCompleted = objects.Select(o => o.GetComponent<PositionComponent>()).Any(comp => comp != null);
 
-                    if (hasObjectWithPositionComponent2)
+                    if (isMovingOutNotCompleted)
                     {
                         break;
                     }
