@@ -61,7 +61,7 @@ namespace Assets.Scripts.Common.Components
             var now = DateTime.Now;
             // Keys are copied to a list first so entries can be removed while looping.
             var times = logHistory.Keys.OrderBy(o => o).ToList();
-            var firstLog = new StringBuilder();
+            var text = new StringBuilder();
             for (var i = 0; i < times.Count; ++i)
             {
                 var time = times[i];
@@ -73,13 +73,13 @@ namespace Assets.Scripts.Common.Components
                     // disappears on the next repaint.
                     logHistory.Remove(time);
                 }
-                firstLog.AppendLine(message);
+                text.AppendLine(message);
             }
-            if (firstLog.Length > 0)
+            if (text.Length > 0)
             {
                 var rect = new Rect(5, 5, Screen.width - 5, 400);
                 GUI.skin.textArea.fontSize = 25;
-                GUI.TextArea(rect, firstLog.ToString());
+                GUI.TextArea(rect, text.ToString());
             }
         }
     }

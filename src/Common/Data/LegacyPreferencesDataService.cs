@@ -51,8 +51,8 @@ namespace Assets.Scripts.Common.Data
                 return null;
             }
             // Mode 0 is the private preferences mode.
-            var editor = activity.Call<AndroidJavaObject>("getSharedPreferences", PreferencesKey, 0);
-            return editor;
+            var preferences = activity.Call<AndroidJavaObject>("getSharedPreferences", PreferencesKey, 0);
+            return preferences;
         }
 
         private static AndroidJavaObject GetEditor()

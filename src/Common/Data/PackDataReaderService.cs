@@ -133,11 +133,11 @@ namespace Assets.Scripts.Common.Data
 
             var y = 0;
             
-            for (var col = 5; col < 17; col++)
+            for (var line = 5; line < 17; line++)
             {
                 var x = 0;
 
-                foreach (var item in data[col].Select(c => c.ToString(CultureInfo.InvariantCulture).Trim()))
+                foreach (var item in data[line].Select(c => c.ToString(CultureInfo.InvariantCulture).Trim()))
                 {
                     // "X" and whitespace cells still advance X, keeping columns aligned.
                     if (item != "X" && !string.IsNullOrEmpty(item))
@@ -196,11 +196,11 @@ namespace Assets.Scripts.Common.Data
 
             var y = 0;
 
-            for (var col = 18; col < 21; col++)
+            for (var line = 18; line < 21; line++)
             {
                 var x = 0;
 
-                foreach (var item in data[col].Select(c => c.ToString(CultureInfo.InvariantCulture).Trim()))
+                foreach (var item in data[line].Select(c => c.ToString(CultureInfo.InvariantCulture).Trim()))
                 {
                     if (item != "X" && !string.IsNullOrEmpty(item))
                     {

@@ -13,10 +13,10 @@ namespace Assets.Scripts.Common.Data
         private const string GooglePlay = "GooglePlay";
         private const string UserCode = "UserCode";
 
-        public static void SetGooglePlay(bool id)
+        public static void SetGooglePlay(bool value)
         {
             var key = string.Format("{0}", GooglePlay);
-            PlayerPrefs.SetString(key, id.ToString());
+            PlayerPrefs.SetString(key, value.ToString());
         }
 
         public static string GetUserCode()
@@ -49,8 +49,8 @@ namespace Assets.Scripts.Common.Data
             }
             
             // A stored value that is not "True" or "False" makes bool.Parse throw.
-            var id = bool.Parse(PlayerPrefs.GetString(key));
-            return id;
+            var value = bool.Parse(PlayerPrefs.GetString(key));
+            return value;
         }
 
         public static void SetCompleteLevel(string id)

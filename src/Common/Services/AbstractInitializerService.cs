@@ -45,17 +45,17 @@ namespace Assets.Scripts.Common.Services
             
             // The shadow stays a separate object that follows the block instead of being parented
             // to it.
-            var prefabTotal = Resources.Load(configuration.ShadowPrefab, typeof(GameObject)) as GameObject;
-            var total = Object.Instantiate(prefabTotal, configuration.PositionStart, Quaternion.Euler(0, 0, 0)) as GameObject;
+            var shadowPrefab = Resources.Load(configuration.ShadowPrefab, typeof(GameObject)) as GameObject;
+            var shadow = Object.Instantiate(shadowPrefab, configuration.PositionStart, Quaternion.Euler(0, 0, 0)) as GameObject;
    
-            if (total == null)
+            if (shadow == null)
             {
                 return item;
             }
 
-            total.transform.localScale = configuration.ShadowScale;
+            shadow.transform.localScale = configuration.ShadowScale;
             
-            var followComponent = total.AddComponent<FollowComponent>();
+            var followComponent = shadow.AddComponent<FollowComponent>();
 
             followComponent.Target = item;                    
 

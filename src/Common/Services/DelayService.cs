@@ -16,18 +16,18 @@ namespace Assets.Scripts.Common.Services
         {
             // Delay grows with distance from column shiftX and with row; e.g. x=0, y=2, shiftX=4.5
             // gives (135+20)/300 ≈ 0.52.
-            float v = (Math.Abs(x - shiftX)*ModifierX + y*ModifierY)/ModifierG;
-            return v;
+            float delay = (Math.Abs(x - shiftX)*ModifierX + y*ModifierY)/ModifierG;
+            return delay;
         }
 
         public static float DelayOut(float x, float y, float shiftX)
         {
             // Mirror of DelayIn for the column term: centre columns go first; e.g. x=4.5, y=0,
             // shiftX=4.5 gives 135/300 = 0.45, x=0 gives 0.
-            float v = (-1F*Math.Abs(x - shiftX) + shiftX)*ModifierX + y*ModifierY;
-            v /= ModifierG;
+            float delay = (-1F*Math.Abs(x - shiftX) + shiftX)*ModifierX + y*ModifierY;
+            delay /= ModifierG;
 
-            return v;
+            return delay;
         }
     }
 }

@@ -9,21 +9,21 @@ namespace Assets.Scripts.Common.Services
     {
         public static Vector3 GetLeftTop()
         {
-            float aspectY = Camera.main.orthographicSize;
+            float halfHeight = Camera.main.orthographicSize;
             // Half width equals half height (orthographicSize) times aspect; e.g. size 5 at aspect
             // 0.5625 gives x = ±2.8125.
-            float aspectX = aspectY*Camera.main.aspect;
-            float x = -1*aspectX;
-            var v = new Vector3(x, aspectY);
+            float halfWidth = halfHeight*Camera.main.aspect;
+            float x = -1*halfWidth;
+            var v = new Vector3(x, halfHeight);
             return v;
         }
 
         public static Vector3 GetRightTop()
         {
-            float aspectY = Camera.main.orthographicSize;
-            float aspectX = aspectY*Camera.main.aspect;
-            float x = aspectX;
-            var v = new Vector3(x, aspectY);
+            float halfHeight = Camera.main.orthographicSize;
+            float halfWidth = halfHeight*Camera.main.aspect;
+            float x = halfWidth;
+            var v = new Vector3(x, halfHeight);
             return v;
         }
     }

@@ -85,9 +85,9 @@ namespace Assets.Scripts.Level.Services
             var blockPositionService = new LevelBlockPositionService();
             // Exit moves every movable and wall block from its grid position to the outside
             // position.
-            GameObject[] solid = GameObject.FindGameObjectsWithTag(BlockTags.Movable);
+            GameObject[] movables = GameObject.FindGameObjectsWithTag(BlockTags.Movable);
             GameObject[] walls = GameObject.FindGameObjectsWithTag(BlockTags.Wall);
-            IEnumerable<GameObject> all = solid.ToList().Concat(walls);
+            IEnumerable<GameObject> all = movables.ToList().Concat(walls);
 
             foreach (GameObject o in all)
             {

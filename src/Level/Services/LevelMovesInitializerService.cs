@@ -35,16 +35,16 @@ namespace Assets.Scripts.Level.Services
 
             var configuration = LevelMovesConfiguration.Moves;
 
-            var gameObj = Resources.Load(configuration.Prefab, typeof(GameObject)) as GameObject;
-            var obj = Object.Instantiate(gameObj, configuration.PositionEnd, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+            var prefab = Resources.Load(configuration.Prefab, typeof(GameObject)) as GameObject;
+            var item = Object.Instantiate(prefab, configuration.PositionEnd, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
 
-            if (obj == null)
+            if (item == null)
             {
                 return;
             }
 
-            obj.tag = configuration.Tag;
-            obj.name = configuration.Name;
+            item.tag = configuration.Tag;
+            item.name = configuration.Name;
         }
 
         public static void MoveOut()

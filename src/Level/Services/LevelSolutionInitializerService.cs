@@ -102,9 +102,9 @@ namespace Assets.Scripts.Level.Services
         public static void MoveOut()
         {
             var blocksObjs = GameObject.FindGameObjectsWithTag("SolutionElement");
-            var wallsObjs = GameObject.FindGameObjectsWithTag("SolutionGrid");
+            var gridObjs = GameObject.FindGameObjectsWithTag("SolutionGrid");
 
-            var solutionObjs = blocksObjs.ToList().Concat(wallsObjs);
+            var solutionObjs = blocksObjs.ToList().Concat(gridObjs);
 
             foreach (var obj in solutionObjs)
             {
@@ -113,10 +113,10 @@ namespace Assets.Scripts.Level.Services
 
                 // A new PositionComponent is added even if one is already there; an object still
                 // sliding in ends up with two.
-                var objSolution = obj.AddComponent<PositionComponent>();
-                objSolution.Speed = 10f;
-                objSolution.MoveStart = moveStart;
-                objSolution.MoveEnd = moveEnd;
+                var posComp = obj.AddComponent<PositionComponent>();
+                posComp.Speed = 10f;
+                posComp.MoveStart = moveStart;
+                posComp.MoveEnd = moveEnd;
             }
         }
     }

@@ -42,10 +42,10 @@ namespace Assets.Scripts.Level.Services
             };
 
             // Objects without a LevelColorComponent keep the default Color of a new BlockModel.
-            var solutionComp = blockObject.GetComponent<LevelColorComponent>();
-            if (solutionComp != null)
+            var colorComponent = blockObject.GetComponent<LevelColorComponent>();
+            if (colorComponent != null)
             {
-                block.Color = solutionComp.Color.ToString();
+                block.Color = colorComponent.Color.ToString();
             }
 
             return block;

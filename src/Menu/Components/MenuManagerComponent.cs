@@ -69,8 +69,8 @@ namespace Assets.Scripts.Menu.Components
         {
             // The disabled variants are used here, so the achievements and high-score buttons
             // appear in their disabled form.
-            var models = Services.MenuButtonInitializerService.GenerateMenuButtonsDisabled();
-            allObjects.AddRange(models);
+            var buttons = Services.MenuButtonInitializerService.GenerateMenuButtonsDisabled();
+            allObjects.AddRange(buttons);
         }
 
         private void InitializeDecorations()
