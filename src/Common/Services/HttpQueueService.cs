@@ -30,8 +30,7 @@ namespace Assets.Scripts.Common.Services
             }
 
             // Returns null when the queue is empty.
-            var o = items.FirstOrDefault();
-            return o;
+            return items.FirstOrDefault();
         }
 
         public static void Remove(HttpQueueItem item)

@@ -13,18 +13,14 @@ namespace Assets.Scripts.Common.Services
             // Half width equals half height (orthographicSize) times aspect; e.g. size 5 at aspect
             // 0.5625 gives x = ±2.8125.
             float halfWidth = halfHeight*Camera.main.aspect;
-            float x = -1*halfWidth;
-            var v = new Vector3(x, halfHeight);
-            return v;
+            return new Vector3(-1*halfWidth, halfHeight);
         }
 
         public static Vector3 GetRightTop()
         {
             float halfHeight = Camera.main.orthographicSize;
             float halfWidth = halfHeight*Camera.main.aspect;
-            float x = halfWidth;
-            var v = new Vector3(x, halfHeight);
-            return v;
+            return new Vector3(halfWidth, halfHeight);
         }
     }
 }

@@ -29,8 +29,7 @@ namespace Assets.Scripts.Level.Services
             // until then.
             for (int i = 0; i < gameObjects.Count(); i++)
             {
-                GameObject go = gameObjects[i];
-                Object.Destroy(go);
+                Object.Destroy(gameObjects[i]);
             }
 
             var configuration = LevelMovesConfiguration.Moves;

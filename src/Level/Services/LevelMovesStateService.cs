@@ -37,8 +37,7 @@ namespace Assets.Scripts.Level.Services
         /// </summary>
         public static int GetMovesLeft()
         {
-            var moves = level.Moves;
-            var movesLeft = moves - LevelMovesStateService.moves.Count;
+            var movesLeft = level.Moves - moves.Count;
             return movesLeft;
         }
 
